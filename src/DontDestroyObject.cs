@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DontDestroyObject : MonoBehaviour
+{
+
+    private void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+
+}
