@@ -13,7 +13,7 @@ public class Day {
 		this.answer = answer;
 	}
 
-	List<string> SplitAnswer(string answer) {
+	public List<string> SplitAnswer(string answer) {
 		List <string> _answer = new List<string> ();
 		char[] separator = {'#'};
 		// Split keeps empty parts, so "a##b" yields "a", "", "b".

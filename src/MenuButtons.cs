@@ -106,7 +106,9 @@ public class MenuButtons : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
 			break;
 			case "CancelSettingsButton":
 			GameObject.Find("SettingObject").transform.localScale = new Vector3(0f, 0f, 0f);
-			GameObject.Find("PauseWindow").transform.localScale = new Vector3(1f, 1f, 1f);
+			if (Application.loadedLevelName == "game"){
+				GameObject.Find("PauseWindow").transform.localScale = new Vector3(1f, 1f, 1f);
+			}
 			break;
 
 		}
