@@ -38,8 +38,7 @@ public static class Scenes {
 			Make("Candle", null, typeof(Image), typeof(CandleAnimation)).GetComponent<CandleAnimation>().CandleSprites = new[] { new Sprite { name = "candle 1" }, new Sprite { name = "candle 2" }, new Sprite { name = "candle 3" } };
 			break;
 			case "menu":
-			foreach (string name in new[] { "ContinueButton", "NewGameButton", "SettingsButton", "ExitButton" })
-				Button(name, null, typeof(MenuButtons));
+			Buttons(null, "ContinueButton", "NewGameButton", "SettingsButton", "ExitButton");
 			Settings();
 			break;
 			case "game":
