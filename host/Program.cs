@@ -3,6 +3,7 @@
  * stand-in's frame loop, and lets a player act through commands typed one a line (see README.md).
  */
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -37,7 +38,7 @@ public static class Program {
 			foreach (GameObject go in Engine.objects.Where(Shown)) {
 				Text text = go.GetComponent<Text>();
 				Button button = go.GetComponent<Button>();
-				Console.WriteLine("  " + Path(go.transform) + (button != null && !button.interactable ? " (disabled)" : "") + (text != null ? ": " + text.text : ""));
+				Console.WriteLine("  " + Path(go.transform) + (button != null && !button.interactable ? " (disabled)" : "") + (text != null ? ": " + text.text : "") + Looks(go));
 			}
 			break;
 			case "wait":
@@ -70,6 +71,30 @@ public static class Program {
 	static bool Shown (GameObject go) {
 		Transform t = go.transform;
 		return go.activeInHierarchy && t.localScale.x != 0f && (t.parent == null || Shown(t.parent.gameObject));
+	}
+
+	// What a player sees or hears of an object beside its name and text, where it differs from the default.
+	static string Looks (GameObject go) {
+		List<string> looks = new List<string>();
+		Image image = go.GetComponent<Image>();
+		if (image != null && image.sprite != null)
+			looks.Add("sprite " + image.sprite.name);
+		Graphic graphic = go.GetComponent<Graphic>();
+		if (graphic != null && graphic.color.a != 1f)
+			looks.Add("alpha " + Number(graphic.color.a));
+		if (go.transform.localScale.x != 1f)
+			looks.Add("scale " + Number(go.transform.localScale.x));
+		float turn = (go.transform.eulerAngles.z % 360f + 360f) % 360f;
+		if (turn != 0f)
+			looks.Add("turned " + Number(turn));
+		AudioSource audio = go.GetComponent<AudioSource>();
+		if (audio != null && audio.clip != null)
+			looks.Add((audio.isPlaying ? "plays " : "silent, holds ") + audio.clip.name + " at volume " + Number(audio.volume));
+		return looks.Count == 0 ? "" : " [" + string.Join(", ", looks) + "]";
+	}
+
+	static string Number (float value) {
+		return value.ToString("0.##", CultureInfo.InvariantCulture);
 	}
 
 	static string Path (Transform t) {

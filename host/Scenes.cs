@@ -87,7 +87,7 @@ public static class Scenes {
 			table.Letter = letter;
 			table.Quest = quest;
 			table.MainController = main;
-			table.GetComponent<Button>().interactable = Array.IndexOf(new[] { "TableLetter2", "TableLetter3", "Paper2" }, name) < 0;
+			table.GetComponent<Button>().interactable = name != "Paper2";
 		}
 		Window("Stick");
 		Window("ImgCipher_10.3");

@@ -146,9 +146,8 @@ public class JobTests : GameTest {
 	[Fact]
 	public void TableObjectsOpenWindowsAndLetters () {
 		Open("game");
-		Play("click TableBook", "click TableMap", "click TableLetter2");
+		Play("click TableBook", "click TableMap");
 		Assert.True(Shown("Book") && Shown("Map"));
-		Assert.False(Shown("Quest"));
 		Play("click Variant1", "click TableLetter");
 		Assert.Equal(3, Main.ProgressInDay);
 		Play("click TableLetter2");
@@ -162,14 +161,18 @@ public class JobTests : GameTest {
 		Play("click TableLetter2", "click BackTableButton");
 		Assert.False(Shown("Quest"));
 
+		Day(1, 1f);
+		Play("click StartEnd/Variant1", "click StartEnd/Variant1", "click TableLetter", "click TableLetter3");
+		Assert.Equal("Act 1, day 1, letter_3.", Text("Quest/Content/MainText"));
+		Assert.Equal(("Act 1, day 1, task_2.", "Solve the cipher"), (Text("Letter/MainText"), Text("Letter/TargetText")));
+
 		Day(1, 22f);
-		Play("click TableLetter", "click TableLetter");
-		Find<Button>("TableLetter2").interactable = true;
-		Play("click TableLetter2");
+		Play("click TableLetter", "click TableLetter", "click TableLetter2");
 		Assert.True(Shown("Letter"));
 		Assert.Equal(("Act 1, day 22, task_2.", "Match"), (Text("Letter/MainText"), Text("Letter/TargetText")));
-		Main.NextStep();
-		Play("click TableLetter3");
+		Assert.False(Find<Button>("TableLetter2").interactable);
+		Day(1, 22f);
+		Play("click TableLetter", "click TableLetter", "click TableLetter", "click TableLetter3");
 		Assert.Equal("Act 1, day 22, task_3.", Text("Letter/MainText"));
 	}
 
@@ -183,9 +186,9 @@ public class JobTests : GameTest {
 		Assert.Equal(new Color32(255, 255, 255, 120), Find<Text>("NewGameButton/Text").color);
 		Assert.Equal("unhovered", Find<Image>("NewGameButton").sprite.name);
 		Open("game");
-		Play("hover TableBook", "hover TableLetter2", "wait 0.2");
+		Play("hover TableBook", "hover Paper2", "wait 0.2");
 		Assert.Equal(1.1f, GameObject.Find("TableBook").transform.localScale.x, 3);
-		Assert.Equal(1f, GameObject.Find("TableLetter2").transform.localScale.x);
+		Assert.Equal(1f, GameObject.Find("Paper2").transform.localScale.x);
 		Play("leave TableBook", "wait 0.2");
 		Assert.Equal(1f, GameObject.Find("TableBook").transform.localScale.x, 3);
 	}
