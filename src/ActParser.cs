@@ -6,6 +6,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 using LocalizeSpace;
 
 public class ActParser:Parser {
@@ -34,16 +35,17 @@ public class ActParser:Parser {
 
 				if (data.Name == "daydata") {
 
-					_dayId = float.Parse (data.Attributes.GetNamedItem ("day").Value);
+					_dayId = float.Parse (data.Attributes.GetNamedItem ("day").Value, CultureInfo.InvariantCulture);
 
 					foreach(XmlNode child in data.ChildNodes) {
 						// A lone child is taken as is, with no id check. Otherwise each child is
-						// matched on its id attribute, and a Day is added for every child visited.
+						// matched on its id attribute, and the first in the current language wins.
 						if (data.ChildNodes.Count == 1) {
 							_answer = child.InnerText;
 						} else {
 							if (child.Attributes.GetNamedItem ("id").Value == lang) {
 								_answer = child.InnerText;
+								break;
 							} else {
 								for (int i = 0;i<data.ChildNodes.Count;i++) {		
 								if (data.ChildNodes [i].Attributes.GetNamedItem ("id").Value == "EN") {								
@@ -52,10 +54,10 @@ public class ActParser:Parser {
 								}
 							}
 						}
-
-						Day _day = new Day(_dayId, _answer);
-						_days.Add (_day);
 					}
+
+					Day _day = new Day(_dayId, _answer);
+					_days.Add (_day);
 				}
 			}
 

@@ -38,7 +38,7 @@ public class MainController : MonoBehaviour {
 	}
 
 	// A day with no answer in the acts data is all ok; otherwise the typed text must be one of its
-	// answers. ActParser gives a Day for each language's answer, so each of them is tried.
+	// answers, which ActParser gives in the current language.
 	public bool AllOk {
 		get {
 			Act act = new ActParser().Init("Acts", "act").Find(a => a.id == Act);

@@ -1244,6 +1244,11 @@ public class MainTextButtons : MonoBehaviour, IPointerEnterHandler, IPointerExit
 
 						if(Mathf.Approximately(MainController.Day, 4.2f))
 						{
+							if(MainController.ProgressInDay == 1)
+							{
+								PlayerPrefs.SetFloat("Day", 5.2f);
+								StartCoroutine(Faded());
+							}
 						}
 
 						if(Mathf.Approximately(MainController.Day, 5.1f))
@@ -1269,6 +1274,15 @@ public class MainTextButtons : MonoBehaviour, IPointerEnterHandler, IPointerExit
 							if(MainController.ProgressInDay == 1)
 							{
 								PlayerPrefs.SetFloat("Day", 6.2f);
+								StartCoroutine(Faded());
+							}
+						}
+
+						if(Mathf.Approximately(MainController.Day, 6.1f))
+						{
+							if(MainController.ProgressInDay == 1)
+							{
+								PlayerPrefs.SetFloat("Day", 7.2f);
 								StartCoroutine(Faded());
 							}
 						}
@@ -1390,6 +1404,15 @@ public class MainTextButtons : MonoBehaviour, IPointerEnterHandler, IPointerExit
 							}
 						}
 
+						if(Mathf.Approximately(MainController.Day, 10.3f))
+						{
+							if(MainController.ProgressInDay == 1)
+							{
+								PlayerPrefs.SetFloat("Day", 11.3f);
+								StartCoroutine(Faded());
+							}
+						}
+
 						if(Mathf.Approximately(MainController.Day, 11.1f))
 						{
 							if(MainController.ProgressInDay == 1)
@@ -1451,7 +1474,7 @@ public class MainTextButtons : MonoBehaviour, IPointerEnterHandler, IPointerExit
 						{
 							if(MainController.ProgressInDay == 1)
 							{
-								PlayerPrefs.SetFloat("Day", 25.2f);
+								PlayerPrefs.SetFloat("Day", 25f);
 								StartCoroutine(Faded());
 							}
 						}
@@ -1509,6 +1532,15 @@ public class MainTextButtons : MonoBehaviour, IPointerEnterHandler, IPointerExit
 							}
 						}
 
+						if(Mathf.Approximately(MainController.Day, 15.2f))
+						{
+							if(MainController.ProgressInDay == 1)
+							{
+								PlayerPrefs.SetFloat("Day", 16.2f);
+								StartCoroutine(Faded());
+							}
+						}
+
 						if(Mathf.Approximately(MainController.Day, 16.1f))
 						{
 							if(MainController.ProgressInDay == 2)
@@ -1554,10 +1586,16 @@ public class MainTextButtons : MonoBehaviour, IPointerEnterHandler, IPointerExit
 						{
 							if(NovelSubject.instance.GetFraction() == NovelSubject.ABACUS)
 							{
-								if(MainController.ProgressInDay == 2)
+								if(MainController.ProgressInDay == 1)
+								{
+									MainController.NextStep();
+								}
+								else if(MainController.ProgressInDay == 2)
 								{
 									if(MainController.AllOk)
 										PlayerPrefs.SetFloat("Day", 20.1f);
+
+									StartCoroutine(Faded());
 								}
 							}
 							else if(NovelSubject.instance.GetFraction() == NovelSubject.MAGISTRAT)
@@ -1569,10 +1607,19 @@ public class MainTextButtons : MonoBehaviour, IPointerEnterHandler, IPointerExit
 
 									if(NovelSubject.instance.GetFractionTrunk() == NovelSubject.MAGISTRAT_PEACE_DISAGREEMENT)
 										PlayerPrefs.SetFloat("Day", 20.3f);
+
+									StartCoroutine(Faded());
 								}
 							}
+						}
 
-							StartCoroutine(Faded());
+						if(Mathf.Approximately(MainController.Day, 20.1f))
+						{
+							if(MainController.ProgressInDay == 1)
+							{
+								PlayerPrefs.SetFloat("Day", 21.2f);
+								StartCoroutine(Faded());
+							}
 						}
 
 						if(Mathf.Approximately(MainController.Day, 20.2f))

@@ -181,11 +181,11 @@ public class NTMusic : MonoBehaviour {
             CustomAudio.Play();
         }
 
-        // A running fade is cancelled with its completion callback run, so it can still save
-        // resumeTime and clear the id.
+        // A running fade is cancelled without its completion callback, so a fade to zero cut short
+        // does not pause the source that the new fade goes on with.
         if (fadeAnimID > 0)
         {
-            LeanTween.cancel(fadeAnimID, true);
+            LeanTween.cancel(fadeAnimID, false);
             fadeAnimID = -1;
         }
 

@@ -315,9 +315,10 @@ public class NTSound : MonoBehaviour
 
     void OnDestroy()
     {
-        // Removes by name, so destroying an unregistered duplicate also drops the registered entry
-        // with that name.
-        dictionary.Remove(gameObject.name); // remove deleted sound from dictionary
+        // Removes the entry only when it is this sound, so an unregistered duplicate leaves it.
+        NTSound registered;
+        if (dictionary.TryGetValue(gameObject.name, out registered) && registered == this)
+            dictionary.Remove(gameObject.name); // remove deleted sound from dictionary
     }
 
     /// <summary>

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using LocalizeSpace;
 using Steamworks;
@@ -213,6 +215,10 @@ public class JobTests : GameTest {
 		Assert.True(music.CustomAudio.isPlaying);
 		Play("wait 0.5");
 		Assert.Equal(0.4f, music.CustomAudio.volume, 3);
+		music.FadeVolume(0f, 0.5f, LeanTweenType.linear);
+		Play("wait 0.2");
+		music.FadeVolume(1f, 0.5f, LeanTweenType.linear);
+		Assert.True(music.CustomAudio.isPlaying);
 	}
 
 	[Fact]
@@ -226,6 +232,9 @@ public class JobTests : GameTest {
 		Assert.True(tap.IsPlaying);
 		NTSound.StopSound("SndTap");
 		Assert.False(tap.IsPlaying);
+		UnityEngine.Object.Destroy(new GameObject("SndTap").AddComponent<NTSound>().gameObject);
+		Engine.Frame();
+		Assert.Same(tap, NTSound.GetSound("SndTap"));
 		NTSound.kLoopVolume = 0.5f;
 		try {
 			NTSound.PlayLoop("SndTap");
@@ -249,11 +258,24 @@ public class JobTests : GameTest {
 		Assert.Equal(new[] { "first#second" }, answers(3f));
 		try {
 			Localizator.Instance.CurrentLanguage = "RU";
-			Assert.Equal(new[] { "fourth", "четвёртый" }, answers(4f));
+			Assert.Equal(new[] { "четвёртый" }, answers(4f));
 			Localizator.Instance.CurrentLanguage = "DE";
-			Assert.Equal(new[] { "fourth", "fourth" }, answers(4f));
+			Assert.Equal(new[] { "fourth" }, answers(4f));
 		} finally {
 			Localizator.Instance.CurrentLanguage = "EN";
+		}
+		// A day number with a fraction reads the same where the decimal separator is a comma.
+		string file = Path.Combine(Application.dataPath, "ActsWithFraction");
+		CultureInfo culture = (CultureInfo)CultureInfo.InvariantCulture.Clone(), current = CultureInfo.CurrentCulture;
+		culture.NumberFormat.NumberDecimalSeparator = ",";
+		culture.NumberFormat.NumberGroupSeparator = ".";
+		try {
+			File.WriteAllText(file, "<acts><act actId=\"3\"><daydata day=\"4.1\"><answer>a</answer></daydata></act></acts>");
+			CultureInfo.CurrentCulture = culture;
+			Assert.Equal(4.1f, new ActParser().Init("ActsWithFraction", "act")[0].days[0].id);
+		} finally {
+			CultureInfo.CurrentCulture = current;
+			File.Delete(file);
 		}
 	}
 

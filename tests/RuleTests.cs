@@ -27,6 +27,20 @@ public class RuleTests : GameTest {
 	}
 
 	[Fact]
+	public void ActThreeGoesOnOnEveryPath () {
+		Assert.Equal(5.2f, NextDay(3, 4.2f, 1, NovelSubject.MAGISTRAT));
+		Assert.Equal(7.2f, NextDay(3, 6.1f, 1, NovelSubject.ABACUS));
+		Assert.Equal(11.3f, NextDay(3, 10.3f, 1, NovelSubject.MAGISTRAT, NovelSubject.MAGISTRAT_ALLIANCE));
+		Assert.Equal(25f, NextDay(3, 12.3f, 1, NovelSubject.MAGISTRAT, NovelSubject.MAGISTRAT_ALLIANCE));
+		Assert.Equal(16.2f, NextDay(3, 15.2f, 1, NovelSubject.MAGISTRAT));
+		Assert.Equal(21.2f, NextDay(3, 20.1f, 1, NovelSubject.ABACUS));
+		NextDay(3, 19f, 1, NovelSubject.ABACUS);
+		Assert.Equal(2, Main.ProgressInDay);
+		Play("click Variant1");
+		Assert.Equal(20.1f, PlayerPrefs.GetFloat("Day"));
+	}
+
+	[Fact]
 	public void TheLastDayOfAnActOpensTheNext () {
 		Assert.Equal(1f, NextDay(1, 31f, 1));
 		Assert.Equal(2, PlayerPrefs.GetInt("Act"));
