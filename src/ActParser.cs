@@ -17,8 +17,8 @@ public class ActParser:Parser {
 	private string lang;
 	public ActParser() {}
 
-	public List<Act> Init(string _pats, string _tagName) {
-		XmlNodeList  wait = ParseXml (_pats, _tagName);
+	public List<Act> Init(string _path, string _tagName) {
+		XmlNodeList  wait = ParseXml (_path, _tagName);
 		List<Act> acts = ReadXml (wait);
 	
 		return acts;

@@ -6,7 +6,7 @@ public class CandleAnimation : MonoBehaviour
 {
 
 	public Sprite[] CandleSprites; 	
-	int spritesIdle = 0;
+	int spriteIndex = 0;
 	float delay = 0;
 
 	void Animation()
@@ -14,10 +14,10 @@ public class CandleAnimation : MonoBehaviour
 		delay += Time.deltaTime;
 		if (delay > 0.05f) 
 		{
-			GetComponent<Image>().sprite = CandleSprites[spritesIdle];
-			spritesIdle ++;
-			if (spritesIdle > CandleSprites.Length -1) {
-				spritesIdle = 0;
+			GetComponent<Image>().sprite = CandleSprites[spriteIndex];
+			spriteIndex ++;
+			if (spriteIndex > CandleSprites.Length -1) {
+				spriteIndex = 0;
 			}
 			delay = 0;
 		}

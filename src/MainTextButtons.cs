@@ -11,12 +11,12 @@ public class MainTextButtons : MonoBehaviour, IPointerEnterHandler, IPointerExit
 	public Sprite Unhovered;
 	public GameObject StartEndWindow;
 	public MainController MainController;
-	private Transform AnswerWindowTransorm;
+	private Transform AnswerWindowTransform;
 
 	void Start () 
 	{
 		GetComponent<Button>().onClick.AddListener(OnClick);
-		AnswerWindowTransorm = GameObject.Find("Answer").transform;
+		AnswerWindowTransform = GameObject.Find("Answer").transform;
 	}
 
 	void FixedUpdate()
@@ -26,7 +26,7 @@ public class MainTextButtons : MonoBehaviour, IPointerEnterHandler, IPointerExit
 
 	private void ShowAnswerWindow()
 	{
-		AnswerWindowTransorm.localScale = new Vector3(1f, 1f, 1f);
+		AnswerWindowTransform.localScale = new Vector3(1f, 1f, 1f);
 	}
 
 	private void OnClick()

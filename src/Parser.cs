@@ -9,25 +9,25 @@ public class Parser
     {
     }
 
-    protected virtual XmlNodeList ParseXml(string _paths, string _tagName)
+    protected virtual XmlNodeList ParseXml(string _path, string _tagName)
     {
 		XmlDocument xmldoc = new XmlDocument();
 		xmldoc.XmlResolver = null;
-		string filePath = getPath(_paths);
+		string filePath = getPath(_path);
 		if (File.Exists(filePath)){
 
 			xmldoc.LoadXml(File.ReadAllText(filePath));
 		}else {
-			TextAsset xmldata = Resources.Load<TextAsset>(_paths);
+			TextAsset xmldata = Resources.Load<TextAsset>(_path);
 			xmldoc.LoadXml(xmldata.text);
 		}
 
         return xmldoc.GetElementsByTagName(_tagName);
     }
 
-    string getPath(string _paths)
+    string getPath(string _path)
     {
-        return Application.dataPath + "/" + _paths;
+        return Application.dataPath + "/" + _path;
     }
 
 }

@@ -9,25 +9,25 @@ public static class SteamAchievement {
 
     private static bool unlockTest = false;
 
-    public static void UnlockAchievement(string steamID) {
+    public static void UnlockAchievement(string achievementID) {
         if (!SteamManager.Initialized)
             return;
 
-        if(!GetSteamAchievementStatus(steamID))
+        if(!GetSteamAchievementStatus(achievementID))
         {
-            SteamUserStats.SetAchievement(steamID);
+            SteamUserStats.SetAchievement(achievementID);
             SteamUserStats.StoreStats();
-            Debug.Log("Unlockig Achievement "+steamID);
+            Debug.Log("Unlockig Achievement "+achievementID);
         }
     }
 
-    static bool GetSteamAchievementStatus(string steamID)
+    static bool GetSteamAchievementStatus(string achievementID)
     {
-        TestSteamAchivment(steamID);
+        TestSteamAchievement(achievementID);
         return unlockTest;
     }
-    static void TestSteamAchivment(string steamID)
+    static void TestSteamAchievement(string achievementID)
     {
-        SteamUserStats.GetAchievement(steamID, out unlockTest);
+        SteamUserStats.GetAchievement(achievementID, out unlockTest);
     }
 }
