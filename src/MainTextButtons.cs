@@ -37,11 +37,11 @@ public class MainTextButtons : MonoBehaviour, IPointerEnterHandler, IPointerExit
 
 		switch(gameObject.name)
 		{
-			#region variant 1
 			case "Variant1":
 				{
 					StartEndWindow.transform.localScale = new Vector3(0f, 0f, 0f);
 
+					#region act 1
 					if(MainController.Act == 1)
 					{
 						if(Mathf.Approximately(MainController.Day, 1f))
@@ -665,7 +665,7 @@ public class MainTextButtons : MonoBehaviour, IPointerEnterHandler, IPointerExit
 					}
 				    #endregion
 
-				    #region variant 2
+				    #region act 2
 				    if(MainController.Act == 2)
 					{
 						if(Mathf.Approximately(MainController.Day, 1f))
@@ -1181,7 +1181,7 @@ public class MainTextButtons : MonoBehaviour, IPointerEnterHandler, IPointerExit
 					}
 					#endregion
 
-					#region variant 3
+					#region act 3
 				    if(MainController.Act == 3)
 					{
 						if(Mathf.Approximately(MainController.Day, 1f))
