@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class Act {
-	public int id = new int ();
+	public int id;
 	public List<Day> days = new List<Day> ();
 	public Act() {}
 	public Act(int id, List<Day> days) {

@@ -18,10 +18,7 @@ public class ActParser:Parser {
 	public ActParser() {}
 
 	public List<Act> Init(string _path, string _tagName) {
-		XmlNodeList  wait = ParseXml (_path, _tagName);
-		List<Act> acts = ReadXml (wait);
-	
-		return acts;
+		return ReadXml (ParseXml (_path, _tagName));
 	}
 	private List<Act> ReadXml(XmlNodeList _list) {
 
@@ -56,8 +53,7 @@ public class ActParser:Parser {
 						}
 					}
 
-					Day _day = new Day(_dayId, _answer);
-					_days.Add (_day);
+					_days.Add (new Day (_dayId, _answer));
 				}
 			}
 

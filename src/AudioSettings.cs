@@ -22,24 +22,20 @@ public class AudioSettings : MonoBehaviour
 
     public void ResetToDefaultSettings()
     {
-        float val = DEFAULT_SOUND_VOLUME;
-        soundSlider.value = val;
-        NTSound.Volume = val;
+        soundSlider.value = DEFAULT_SOUND_VOLUME;
+        NTSound.Volume = DEFAULT_SOUND_VOLUME;
 
-        val = DEFAULT_MUSIC_VOLUME;
-        musicSlider.value = val;
-        NTMusic.Volume = val;
+        musicSlider.value = DEFAULT_MUSIC_VOLUME;
+        NTMusic.Volume = DEFAULT_MUSIC_VOLUME;
     }
 
     public void ResetToLastSettings()
     {
-        float val = lastSoundVolume;
-        soundSlider.value = val;
-        NTSound.Volume = val;
+        soundSlider.value = lastSoundVolume;
+        NTSound.Volume = lastSoundVolume;
 
-        val = lastMusicVolume;
-        musicSlider.value = val;
-        NTMusic.Volume = val;
+        musicSlider.value = lastMusicVolume;
+        NTMusic.Volume = lastMusicVolume;
     }
 
     void Awake()

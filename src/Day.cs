@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class Day {
-	public float id = new float ();
+	public float id;
 	public string answer;
 	public Day() {}
 	public Day(float id, string answer) {

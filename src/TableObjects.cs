@@ -11,7 +11,7 @@ public class TableObjects : MonoBehaviour, IPointerEnterHandler, IPointerExitHan
     // Start is called before the first frame update
     void Start()
     {
-		lang = LocalizeSpace.Localizator.Instance.CurrentLanguage;
+		lang = Localizator.Instance.CurrentLanguage;
 		GetComponent<Button>().onClick.AddListener( OnClick );
 	}
 	void FixedUpdate(){
